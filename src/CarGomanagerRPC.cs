@@ -240,6 +240,8 @@ public class CarGomanagerRPC : MonoBehaviour
                     getCargoParent.gameObject.SetActive(true);
                     tempLvlCheck += 1;
                     tempMoneyCheck += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
+                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -254,6 +256,8 @@ public class CarGomanagerRPC : MonoBehaviour
                     getCargoParent.gameObject.SetActive(true);
                     tempLvlCheck += 1;
                     tempMoneyCheck += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
+                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -268,6 +272,8 @@ public class CarGomanagerRPC : MonoBehaviour
                     getCargoParent.gameObject.SetActive(true);
                     tempLvlCheck += 1;
                     tempMoneyCheck += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
+                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -282,6 +288,8 @@ public class CarGomanagerRPC : MonoBehaviour
                     getCargoParent.gameObject.SetActive(true);
                     tempLvlCheck += 1;
                     tempMoneyCheck += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
+                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();

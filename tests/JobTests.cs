@@ -64,6 +64,17 @@ public class JobTests
     }
 
     [Fact]
+    public void DeliverCargoFourDepots()
+    {
+        var s = Fresh(1000, 3);
+        Click(s, "CarGomanagerRPC getCargo 2", "CarGomanagerRPC accept", "CarGomanagerRPC deleiveryCargo");
+        int money = 1000 + s.cargoRPC.rewardGold;
+        Assert.Equal((money.ToString(), "4"), (s.user.moneyT.text, s.user.lvlT.text));
+        Assert.Equal((money, 4), (PlayerPrefs.GetInt("UsrMoney"), PlayerPrefs.GetInt("UsrLvl")));
+        Assert.True(s.cargoRPC.getCargoParent.activeSelf);
+    }
+
+    [Fact]
     public void PauseAndResume()
     {
         var s = Fresh(500);
