@@ -28,7 +28,8 @@ public class userValues : MonoBehaviour
 	void Start () {
         DontDestroyOnLoad(this.gameObject);
 
-        int runCounter = PlayerPrefs.GetInt("runCOunterString");
+        int runCounter = PlayerPrefs.GetInt("runCOunterString") + 1;
+        PlayerPrefs.SetInt("runCOunterString", runCounter);
 
         if (runCounter <= 1)
         {

@@ -94,6 +94,19 @@ public class JobTests
     }
 
     [Fact]
+    public void PlayerStatsFirstStartThenSavedOnes()
+    {
+        PlayerPrefs.SetInt("runCOunterString", 0);
+        PlayerPrefs.SetInt("UsrMoney", 9000);
+        var s = Scene.Lay();
+        Assert.Equal(("500", "1", "320 HP"), (s.user.moneyT.text, s.user.lvlT.text, s.user.hpT.text));
+        Click(s, "userValues lvlUp");
+        Click(s, "userValues giveReward 1000");
+        s = Scene.Lay();
+        Assert.Equal(("1500", "2", "320 HP"), (s.user.moneyT.text, s.user.lvlT.text, s.user.hpT.text));
+    }
+
+    [Fact]
     public void ResetAfterBoss()
     {
         var s = Fresh(90000, 7, 420);
