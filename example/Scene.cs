@@ -65,8 +65,7 @@ public class Scene
         if (method == null)
             return "error: no component and method in \"" + line + "\"";
         var args = words.Skip(2).Select(w => int.TryParse(w, out int n) ? (object)n : null).ToArray();
-        if (args.Contains(null) || method.GetParameters().Length != args.Length
-            || method.GetParameters().Any(p => p.ParameterType != typeof(int)))
+        if (args.Contains(null) || method.GetParameters().Length != args.Length)
             return "error: " + words[0] + "." + words[1] + " takes " + method.GetParameters().Length + " number(s)";
         try
         {
