@@ -21,8 +21,6 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class MonoBehaviour : Component { }
