@@ -97,6 +97,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     {
                         delCargoPort.gameObject.SetActive(true);
                         destinationText.text = "ﺭﺪﻨﺑ : ﺪﺼﻘﻣ";
+                        alldestintation.text = "ﺭﺪﻨﺑ : ﺪﺼﻘﻣ";
                         // Lot numbers map to markers: 1 East, 2 Port, 3 Farm, 4 West.
                         // deleiveryCargo hides the marker by this number, so keep each pair
                         // together.
@@ -107,6 +108,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     {
                         delCargoEast.gameObject.SetActive(true);
                         destinationText.text = "ﻕﺮﺷ ىﺮﺑﺭﺎﺑ : ﺪﺼﻘﻣ";
+                        alldestintation.text = "ﻕﺮﺷ ىﺮﺑﺭﺎﺑ : ﺪﺼﻘﻣ";
                         actveDeliveryLot = 1;
                         break;
                     }
@@ -121,6 +123,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     {
                         delCargoFarm.gameObject.SetActive(true);
                         destinationText.text = "ﻪﻋﺭﺰﻣ : ﺪﺼﻘﻣ";
+                        alldestintation.text = "ﻪﻋﺭﺰﻣ : ﺪﺼﻘﻣ";
                         actveDeliveryLot = 3;
                         break;
                     }
@@ -128,6 +131,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     {
                         delCargoPort.gameObject.SetActive(true);
                         destinationText.text = "ﺭﺪﻨﺑ : ﺪﺼﻘﻣ";
+                        alldestintation.text = "ﺭﺪﻨﺑ : ﺪﺼﻘﻣ";
                         actveDeliveryLot = 2;
                         break;
                     }
@@ -222,11 +226,12 @@ public class CarGomanagerRPC : MonoBehaviour
 
     /// <summary>
     /// The userValues calls go to this same GameObject, so userValues must be attached here, or
-    /// GetComponent returns null and the call throws. With actveDeliveryLot 0 no case runs and
-    /// nothing changes.
+    /// GetComponent returns null and the call throws. The label is cleared even with
+    /// actveDeliveryLot 0; then no case runs and nothing else changes.
     /// </summary>
     public void deleiveryCargo()
     {
+        alldestintation.text = string.Empty;
         int tempLvlCheck = PlayerPrefs.GetInt("UsrLvl");
         int tempMoneyCheck = PlayerPrefs.GetInt("UsrMoney");
 

@@ -175,7 +175,7 @@ public class JobTests
     // The rules the jobs rest on.
 
     [Fact]
-    public void DestinationIsNeverTheOriginAndTheRewardShownIsPaid()
+    public void DestinationIsNeverTheOriginAndTheRewardShownIsPaidAndTheLabelShowsTheJob()
     {
         var s = Fresh(500);
         int[] lotOfOrigin = { 0, 4, 1, 2, 3 };   // origins 1 West, 2 East, 3 Port, 4 Farm
@@ -189,7 +189,9 @@ public class JobTests
                     GameObject marker = lot switch { 1 => manager.delCargoEast, 2 => manager.delCargoPort, 3 => manager.delCargoFarm, _ => manager.delCargoWest };
                     Assert.True(marker.activeSelf);
                     Assert.Equal(manager.rewardGold.ToString(), manager.rewardValueText.text);
+                    Assert.Equal(manager.destinationText.text, manager.alldestintation.text);
                     manager.deleiveryCargo();
+                    Assert.Equal("", manager.alldestintation.text);
                 }
     }
 
