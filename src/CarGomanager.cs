@@ -83,10 +83,10 @@ public class CarGomanager : MonoBehaviour
     public void des(int originNumtwo, int originNum){
         // Range(1f,100) gives a float in [1,100], rounded to 1..100; the ends get half weight,
         // since 1 needs [1,1.5) and 100 needs [99.5,100].
-        int temp1 = Mathf.RoundToInt(UnityEngine.Random.Range(1f,100));
+        int roll = Mathf.RoundToInt(UnityEngine.Random.Range(1f,100));
         // Shares: 1..49 covers [1,49.5), about 49%; 50..74 about 25.3%; 75..100 about 25.8%.
         // Example: 49.6 rounds to 50 and lands in the second band.
-        if(temp1 < 50){
+        if(roll < 50){
             switch(originNum){
                 
                 case 3 : {
@@ -107,7 +107,7 @@ public class CarGomanager : MonoBehaviour
 				}
             }
         }
-        else if(50 <= temp1 && temp1 < 75){
+        else if(50 <= roll && roll < 75){
             switch(originNum){
 
                 case 4 : {
@@ -152,23 +152,23 @@ public class CarGomanager : MonoBehaviour
     /// about 20.7%.
     /// </summary>
     public void type(){
-        int temp1 = Mathf.RoundToInt(UnityEngine.Random.Range(1f,100));
-        if(temp1<20){
+        int roll = Mathf.RoundToInt(UnityEngine.Random.Range(1f,100));
+        if(roll<20){
             typeofCargoText.text = "ﺞﻧﺮﺑ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardGold = 20000;
             rewardValueText.text = "20000";
         }
-        else if(temp1<40){
+        else if(roll<40){
             typeofCargoText.text = "ﺖﺷﻮﮔ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardGold = 22000;
             rewardValueText.text = "22000";
         }
-        else if(temp1<60){
+        else if(roll<60){
             typeofCargoText.text = "ﻍﺮﻣ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardGold = 25000;
             rewardValueText.text = "25000";
         }
-        else if(temp1<80){
+        else if(roll<80){
             typeofCargoText.text = "ىﺯﺎﺑ ﺏﺎﺒﺳﺍ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardGold = 27000;
             rewardValueText.text = "27000";

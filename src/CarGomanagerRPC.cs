@@ -88,8 +88,8 @@ public class CarGomanagerRPC : MonoBehaviour
     {
         // The rounded value lies in 1..100. Example: 24.7 rounds to 25 and lands in the second
         // band.
-        int temp1 = Mathf.RoundToInt(UnityEngine.Random.Range(1f, 100));
-        if (temp1 < 25)
+        int roll = Mathf.RoundToInt(UnityEngine.Random.Range(1f, 100));
+        if (roll < 25)
         {
             switch (originNum)
             {
@@ -114,7 +114,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     }
             }
         }
-        else if (25 <= temp1 && temp1 < 50)
+        else if (25 <= roll && roll < 50)
         {
             switch (originNum)
             {
@@ -137,7 +137,7 @@ public class CarGomanagerRPC : MonoBehaviour
                     }
             }
         }
-        else if (50 <= temp1 && temp1 < 75)
+        else if (50 <= roll && roll < 75)
         {
             switch (originNum)
             {
@@ -190,26 +190,26 @@ public class CarGomanagerRPC : MonoBehaviour
     /// </summary>
     public void type()
     {
-        int temp1 = Mathf.RoundToInt(UnityEngine.Random.Range(1f, 100));
-        if (temp1 < 20)
+        int roll = Mathf.RoundToInt(UnityEngine.Random.Range(1f, 100));
+        if (roll < 20)
         {
             typeofCargoText.text = "ﺞﻧﺮﺑ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardValueText.text = "20000";
             rewardGold = 20000;
         }
-        else if (temp1 < 40)
+        else if (roll < 40)
         {
             typeofCargoText.text = "ﺖﺷﻮﮔ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardValueText.text = "22000";
             rewardGold = 22000;
         }
-        else if (temp1 < 60)
+        else if (roll < 60)
         {
             typeofCargoText.text = "ﻍﺮﻣ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardValueText.text = "25000";
             rewardGold = 25000;
         }
-        else if (temp1 < 80)
+        else if (roll < 80)
         {
             typeofCargoText.text = "ىﺯﺎﺑ ﺏﺎﺒﺳﺍ :ﺭﺎﺑ ﻉﻮﻧ";
             rewardValueText.text = "27000";
@@ -232,8 +232,8 @@ public class CarGomanagerRPC : MonoBehaviour
     public void deleiveryCargo()
     {
         alldestintation.text = string.Empty;
-        int tempLvlCheck = PlayerPrefs.GetInt("UsrLvl");
-        int tempMoneyCheck = PlayerPrefs.GetInt("UsrMoney");
+        int savedLvl = PlayerPrefs.GetInt("UsrLvl");
+        int savedMoney = PlayerPrefs.GetInt("UsrMoney");
 
         switch (actveDeliveryLot)
         {
@@ -243,10 +243,10 @@ public class CarGomanagerRPC : MonoBehaviour
                     // Turning the pickup points back on is what lets the next getCargo start a
                     // job.
                     getCargoParent.gameObject.SetActive(true);
-                    tempLvlCheck += 1;
-                    tempMoneyCheck += rewardGold;
-                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
-                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
+                    savedLvl += 1;
+                    savedMoney += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", savedLvl);
+                    PlayerPrefs.SetInt("UsrMoney", savedMoney);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -259,10 +259,10 @@ public class CarGomanagerRPC : MonoBehaviour
 
                     delCargoPort.gameObject.SetActive(false);
                     getCargoParent.gameObject.SetActive(true);
-                    tempLvlCheck += 1;
-                    tempMoneyCheck += rewardGold;
-                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
-                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
+                    savedLvl += 1;
+                    savedMoney += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", savedLvl);
+                    PlayerPrefs.SetInt("UsrMoney", savedMoney);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -275,10 +275,10 @@ public class CarGomanagerRPC : MonoBehaviour
 
                     delCargoFarm.gameObject.SetActive(false);
                     getCargoParent.gameObject.SetActive(true);
-                    tempLvlCheck += 1;
-                    tempMoneyCheck += rewardGold;
-                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
-                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
+                    savedLvl += 1;
+                    savedMoney += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", savedLvl);
+                    PlayerPrefs.SetInt("UsrMoney", savedMoney);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
@@ -291,10 +291,10 @@ public class CarGomanagerRPC : MonoBehaviour
 
                     delCargoWest.gameObject.SetActive(false);
                     getCargoParent.gameObject.SetActive(true);
-                    tempLvlCheck += 1;
-                    tempMoneyCheck += rewardGold;
-                    PlayerPrefs.SetInt("UsrLvl", tempLvlCheck);
-                    PlayerPrefs.SetInt("UsrMoney", tempMoneyCheck);
+                    savedLvl += 1;
+                    savedMoney += rewardGold;
+                    PlayerPrefs.SetInt("UsrLvl", savedLvl);
+                    PlayerPrefs.SetInt("UsrMoney", savedMoney);
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().showValues();
                     gameObject.GetComponent<userValues>().setHp();
