@@ -1,5 +1,5 @@
-// One test a job of ../shared/jobs.md through the scene the example lays out, then the rules the
-// jobs rest on. Each test starts from a fresh scene and sets the PlayerPrefs keys it reads.
+// One test a job through the scene the example lays out, then the rules the jobs rest on. Each
+// test starts from a fresh scene and sets the PlayerPrefs keys it reads.
 using UnityEngine;
 using Xunit;
 
