@@ -19,6 +19,8 @@ public class Scene
     public CarGomanager cargo;
     public upgradeUI upgrade;
     readonly List<MonoBehaviour> components = new List<MonoBehaviour>();
+    // As in the scene, the pickup points lie under getCargoParent: hiding it hides them on screen.
+    readonly Dictionary<GameObject, GameObject> parents = new Dictionary<GameObject, GameObject>();
 
     public static Scene Lay()
     {
@@ -51,6 +53,10 @@ public class Scene
             else if (field.FieldType == typeof(Text))
                 field.SetValue(component, new GameObject(field.Name).AddComponent<Text>());
         }
+        foreach (var depot in new[] { "West", "East", "Port", "Farm" })
+            if (typeof(T).GetField("getCargo" + depot) is FieldInfo point)
+                parents[(GameObject)point.GetValue(component)] =
+                    (GameObject)typeof(T).GetField("getCargoParent").GetValue(component);
         components.Add(component);
         return component;
     }
@@ -91,7 +97,8 @@ public class Scene
                     screen.Append(" " + field.Name + "=\"" + t.text + "\"");
             screen.Append("\n  shown:");
             foreach (var field in fields)
-                if (field.GetValue(component) is GameObject go && go.activeSelf)
+                if (field.GetValue(component) is GameObject go && go.activeSelf
+                    && (!parents.TryGetValue(go, out var parent) || parent.activeSelf))
                     screen.Append(" " + field.Name);
             screen.Append('\n');
         }
